@@ -9,6 +9,10 @@ namespace BB2StatsLib
         public string TeamId { get; set; }
         public string TeamName { get; set; }
 
+        public PlayerStatsOverview()
+        {
+        }
+
         /// <summary>
         /// Copies every public property declared on PlayerStats by reflection, so new PlayerStats
         /// properties carry over without editing this constructor.

@@ -4,6 +4,15 @@ using System.Linq;
 
 namespace BB2StatsLib
 {
+    public enum PlayerTypeEnum
+    {
+        Goblin = 22,
+        Orc_Thrower,
+        Black_Orc_Blocker,
+        Orc_Blitzer,
+        Troll
+    }
+
      /// <summary>
      /// A player type
      /// </summary>

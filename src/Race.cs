@@ -26,7 +26,10 @@ namespace BB2StatsLib
         Tomb_Kings,
         Undead,
         Underworld,
-        Wood_Elf
+        Wood_Elf,
+        Extra = 25,
+        Common,
+        StarPlayer
     }
 
     public class Race 

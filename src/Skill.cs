@@ -23,6 +23,9 @@ namespace BB2StatsLib
         Kick_Off_Return,
         Pass_Block,
         Safe_Throw,
+        Wrestle,
+        Tackle,
+        MightyBlow,
         /// <summary>
         /// Attribute codes jump to 50; codes between the last skill and 50 fall outside the enum
         /// and become Unknown names.

@@ -9,6 +9,10 @@ namespace BB2StatsLib.BB2Replay {
   public class BoardState {
     public BallData Ball { get; set; }
 
+    public int ActiveTeam { get; set; }
+
+    public CampaignSpecifics CampaignSpecifics { get; set; }
+
     public BoardStateStatistics
         Statistics { get; set; }
 

@@ -27,6 +27,10 @@ namespace BB2StatsLib.Views
         /// </summary>
         public List<PlayerStatsOverview> Players { get; set; }
 
+        public LeaguePlayerCompare()
+        {
+        }
+
         /// <summary>
         /// Construct a list of the best player stats from the given teams & league
         /// </summary>

@@ -26,6 +26,10 @@ namespace BB2StatsLib.Views
         /// </summary>
         public List<TeamStats> Teams { get; set; }
 
+        public LeagueTeamCompare()
+        {
+        }
+
         /// <summary>
         /// Construct a new collective teams view
         /// </summary>

@@ -41,7 +41,7 @@ namespace BB2StatsLib.Views.CalculatedStats
         {
             switch (item.AID)
             {
-                case (int)BB2StatsLib.Views.Replay.ReplayItemType.Endturn:
+                case (int)BB2StatsLib.Views.Replay.ReplayItemType.EndTurn:
                     {
                         ReplayEndTurnAction endTurnAction = _replayView.EndTurns[item.I];
 
@@ -73,7 +73,7 @@ namespace BB2StatsLib.Views.CalculatedStats
                         }
                         break;
                     }
-                case (int)BB2StatsLib.Views.Replay.ReplayItemType.Action:
+                case (int)BB2StatsLib.Views.Replay.ReplayItemType.Move:
                     {
                         ReplayMoveAction moveAction = _replayView.Moves[item.I];
  

@@ -26,7 +26,7 @@ namespace BB2StatsLib.Views.CalculatedStats
 
         public void AddFromReplayItem(ReplayItem item, int index, TeamStats ownTeam, TeamStats otherTeam)
         {
-            if (item.AID != (int)ReplayItemType.Casualty)
+            if (item.AID != (int)ReplayItemType.CasualtyRoll)
             {
                 return;
             }

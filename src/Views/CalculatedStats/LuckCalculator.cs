@@ -91,7 +91,7 @@ namespace BB2StatsLib.Views.CalculatedStats
 			//	If target has dodge then he wont be down on the dice
 			if (targetSkills != null)
 			{
-				if (targetSkills.Contains(SkillEnum.Dodge.ToString()))
+				if (targetSkills.Contains(SkillEnum.DodgeSkill.ToString()))
 				{
 					targetDownOnDice = false;
 					//	except...

@@ -63,8 +63,8 @@ namespace BB2StatsLib.Views.CalculatedStats
 
 		public static double GetBlockChance(int dices, List<string> blockerSkills, List<string> targetSkills)
 		{
-			// Maps dice counts -3..-1 and 1..2 onto indexes 0..4 of the block tables: 1 becomes 3,
-			// 2 becomes 4, -1 becomes 2, -3 becomes 0.
+			// Maps dice counts -3..-1 and 1..3 onto indexes 0..4 of the block tables: 1 and -1 become
+			// 2, 2 becomes 3, 3 becomes 4, -3 becomes 0.
 			if (dices > 0)
 				dices++;
 			if (dices < 0)
@@ -354,8 +354,8 @@ namespace BB2StatsLib.Views.CalculatedStats
 						}
 					}
 
-					// One die without Block, Wrestle or Juggernaut, or no dice at all, counts as a
-					// poor block.
+					// The chosen die: a Skull, or Both Down without Block, Wrestle or Juggernaut, counts
+					// as a poor block.
 					if (action.Dice == 1 && !hasBrA)
 					{
 						poorBlock = true;

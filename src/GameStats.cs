@@ -88,11 +88,10 @@ namespace BB2StatsLib
             // Try to get team ids from other matches with the teams
             foreach (GameStats report in reports)
             {
-                // A report without team stats ends the search, so reports after it are not
-                // consulted.
+                // A report without team stats is skipped.
                 if (report.TeamStats == null)
                 {
-                    break;
+                    continue;
                 }
                 for (int i = 0; i < 2; i++)
                 {
@@ -166,6 +165,9 @@ namespace BB2StatsLib
             {
                 CompetitionName = ""; 
             }
+            // Id is built from league and competition names, so "L" and "C" become a path-safe "L
+            // - C". Coach results below receive it.
+            LeagueId = Helpers.SaneFilePath.CreateSafePath(LeagueName + " - " + CompetitionName);
 
             GameId = replayId;
 
@@ -241,10 +243,10 @@ namespace BB2StatsLib
             TeamStats[0].TouchdownsAgainst = TeamStats[1].Touchdowns;
             TeamStats[1].TouchdownsAgainst = TeamStats[0].Touchdowns;
 
-            TeamStats[0].LeagueName = replay.ReplayStep[0].GameInfos.RowLeague.Name;
-            TeamStats[1].LeagueName = replay.ReplayStep[0].GameInfos.RowLeague.Name;
-            TeamStats[0].CompetitionName = replay.ReplayStep[0].GameInfos.RowCompetition.Name;
-            TeamStats[1].CompetitionName = replay.ReplayStep[0].GameInfos.RowCompetition.Name;
+            TeamStats[0].LeagueName = LeagueName;
+            TeamStats[1].LeagueName = LeagueName;
+            TeamStats[0].CompetitionName = CompetitionName;
+            TeamStats[1].CompetitionName = CompetitionName;
             if (TeamStats[0].CompetitionName == null)
             {
                 TeamStats[0].CompetitionName = "";
@@ -253,10 +255,6 @@ namespace BB2StatsLib
             {
                 TeamStats[1].CompetitionName = "";
             }
-            // Id is built from league and competition names, so "L" and "C" become a path-safe "L
-            // - C".
-            LeagueId = Helpers.SaneFilePath.CreateSafePath(TeamStats[0].LeagueName + " - " + TeamStats[0].CompetitionName);
-
             // Runs after scores, touchdowns and LeagueId are set, since each team receives this
             // game and its opponent.
             CalculateAdvancedStats();

@@ -15,9 +15,13 @@ namespace BB2StatsLib
         {
             string replayName = Path.GetFileNameWithoutExtension(replayFile);
 
-            // Replays with the same file name share one folder under the temp path.
+            // Replays with the same file name share one folder under the temp path, emptied before each unzip.
             string destination = Path.Combine(Path.GetTempPath(), "BB2Stats", replayName);
 
+            if (Directory.Exists(destination))
+            {
+                Directory.Delete(destination, true);
+            }
             Directory.CreateDirectory(destination);
 
             FastZip zip = new FastZip();

@@ -53,6 +53,16 @@ namespace BB2StatsLib.Tests
 
             Assert.Equal("replay", Path.GetFileName(file));
             Assert.Equal("<Replay />", File.ReadAllText(file));
+
+            // Another archive of the same name leaves only its own file in the shared folder.
+            string second = Path.Combine(dir, "second");
+            Directory.CreateDirectory(second);
+            File.WriteAllText(Path.Combine(second, "replay2"), "<Replay />");
+            Zipper.ZipPath(second, Path.Combine(dir, Path.GetFileName(zip)));
+            file = Zipper.UnzipReplay(Path.Combine(dir, Path.GetFileName(zip)));
+
+            Assert.Equal("replay2", Path.GetFileName(file));
+            Assert.Single(Directory.GetFiles(Path.GetDirectoryName(file), "*", SearchOption.AllDirectories));
         }
 
         [Theory]

@@ -34,6 +34,11 @@ namespace BB2StatsLib.Tests
             Assert.Equal((0, 0, 0, 100), (Away.Luck, Away.BlockLuck, Away.MoveLuck, Away.PassLuck));
             Assert.Equal(new[] { ("Pickup", 1, 1), ("Dodge", 1, 1), ("Block", 1, 1) }, Home.Rolls.Select(r => (r.Action, r.Rolls, r.OK)));
             Assert.Equal(5.0 / 9.0 * 100, Home.Rolls[2].Chance, 6);
+
+            // Against a stronger target the defender chooses the die.
+            BB2Replay.Replay replay = TestData.LoadReplay();
+            replay.ReplayStep[4].RulesEventBoardAction[0].Results.BoardActionResult[0].Requirement = -1;
+            Assert.Equal(100.0 / 9, GameStats.CreateFromReplay("g1", replay).TeamStats[0].Rolls[2].Chance, 6);
         }
 
         [Fact]

@@ -76,5 +76,17 @@ namespace BB2StatsLib.Tests
             Assert.Equal(("hc", "HomeCoach"), (game.TeamStats[0].CoachId, game.TeamStats[0].CoachName));
             Assert.Equal(("102", "102"), (game.TeamStats[1].CoachId, game.TeamStats[1].CoachName));
         }
+
+        [Fact]
+        public void WithoutGameInfosTheLeagueIsUnknown()
+        {
+            Replay replay = TestData.LoadReplay();
+            replay.ReplayStep[0].GameInfos = null;
+
+            GameStats game = GameStats.CreateFromReplay("g1", replay);
+
+            Assert.Equal(("UnknownLeague", ""), (game.TeamStats[0].LeagueName, game.TeamStats[1].CompetitionName));
+            Assert.Equal(Helpers.SaneFilePath.CreateSafePath("UnknownLeague - "), game.LeagueId);
+        }
     }
 }

@@ -314,7 +314,8 @@ namespace BB2StatsLib.Views.CalculatedStats
 
 					PlayerStats oppo = otherTeam.FindUniquePlayer(action.TID);
 
-					double chance = GetBlockChance(action.Roll.Count, ownPlayer.Skills, oppo != null ? oppo.Skills : null);
+					// Against a stronger target the defender chooses, which GetBlockChance takes as a negative dice count.
+					double chance = GetBlockChance(action.Req < 0 ? -action.Roll.Count : action.Roll.Count, ownPlayer.Skills, oppo != null ? oppo.Skills : null);
 
 					bool hadFollowup = false;
 					// Scans the blocking player's following items; an armour roll against another

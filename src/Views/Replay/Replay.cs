@@ -150,7 +150,8 @@ namespace BB2StatsLib.Views.Replay
                                     TID = FindPlayerAt(board, action.Order),
                                     Roll = waitingBlockDice != null && waitingBlockDice.Count > 1
                                         ? waitingBlockDice.Take(waitingBlockDice.Count / 2).ToList() : dice.Take(1).ToList(),
-                                    Dice = dice[0]
+                                    Dice = dice[0],
+                                    Req = result.Requirement
                                 };
                                 waitingBlockDice = null;
                                 view.Blocks.Add(block);
@@ -250,7 +251,8 @@ namespace BB2StatsLib.Views.Replay
     }
 
     /// <summary>
-    /// A block on the player TID: Roll holds the dice rolled, Dice the one chosen (a BlockDice value).
+    /// A block on the player TID: Roll holds the dice rolled, Dice the one chosen (a BlockDice value) and Req the
+    /// blocker's strength less the target's, assists counted; below 0 the target's coach chooses the die.
     /// </summary>
     [Serializable]
     public class ReplayBlockAction
@@ -258,6 +260,7 @@ namespace BB2StatsLib.Views.Replay
         public int TID { get; set; }
         public List<int> Roll { get; set; }
         public int Dice { get; set; }
+        public int Req { get; set; }
     }
 
     [Serializable]

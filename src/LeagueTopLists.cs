@@ -83,7 +83,7 @@ namespace BB2StatsLib
 
         private delegate int valueFetcherDelegate(Tuple<TeamStats, PlayerStats> stats);
 
-        private void AddList(string description, string scoreName, List<Tuple<TeamStats, PlayerStats>> stats, valueFetcherDelegate setter)
+        private void AddList(string description, string scoreName, List<Tuple<TeamStats, PlayerStats>> stats, valueFetcherDelegate valueFetcher)
         {
             TopList upl = new TopList()
             {
@@ -92,20 +92,20 @@ namespace BB2StatsLib
             };
             // Sorts the shared list in place, so each call reorders it for the next. The
             // comparison subtracts the two scores, which assumes the difference fits in an int.
-            stats.Sort((a, b) => setter(b) - setter(a));
+            stats.Sort((a, b) => valueFetcher(b) - valueFetcher(a));
             // Takes at most ten entries. With fewer than ten players or teams the list is just
             // shorter, and an empty input gives an empty list that is still added.
             for (int i = 0; i < 10 && i < stats.Count; i++)
             {
                 var item = stats[i];
-                upl.AddPlayer(item.Item1.TeamName, item.Item1.TeamId, item.Item2.Name, item.Item2.PlayerType, item.Item2.PlayerId, setter(item));
+                upl.AddPlayer(item.Item1.TeamName, item.Item1.TeamId, item.Item2.Name, item.Item2.PlayerType, item.Item2.PlayerId, valueFetcher(item));
             }
             this.TopLists.Add(upl);
         }
 
         private delegate int valueTeamFetcherDelegate(TeamStats stats);
 
-        private void AddList(string description, string scoreName, List<TeamStats> stats, valueTeamFetcherDelegate setter)
+        private void AddList(string description, string scoreName, List<TeamStats> stats, valueTeamFetcherDelegate valueFetcher)
         {
             TopList upl = new TopList()
             {
@@ -113,13 +113,13 @@ namespace BB2StatsLib
                 TopListName = description
             };
             // Ties keep no defined order, because List.Sort is not stable.
-            stats.Sort((a, b) => setter(b) - setter(a));
+            stats.Sort((a, b) => valueFetcher(b) - valueFetcher(a));
             for (int i = 0; i < 10 && i < stats.Count; i++)
             {
                 var item = stats[i];
                 // Team lists reuse the player entry shape, with an empty name and type and player
                 // id 0.
-                upl.AddPlayer(item.TeamName, item.TeamId, "", "", 0, setter(item));
+                upl.AddPlayer(item.TeamName, item.TeamId, "", "", 0, valueFetcher(item));
             }
             this.TopLists.Add(upl);
         }

@@ -53,8 +53,7 @@ namespace BB2StatsLib
                 return "Unknown_" + i;
             }
 
-            SkillEnum race = (SkillEnum)int.Parse(id);
-            return race.ToString();
+            return ((SkillEnum)i).ToString();
         }
     }
 }

@@ -78,8 +78,8 @@ namespace BB2StatsLib.Views
         /// <param name="description">Description of the chart</param>
         /// <param name="aType">Pie or bar</param>
         /// <param name="stats">Team stats to use as source</param>
-        /// <param name="setter">delegate to find the individual values for the chart</param>
-        private void AddChart(string description, ChartType aType, List<TeamStats> stats, valueTeamFetcherDelegate setter)
+        /// <param name="valueFetcher">delegate to find the individual values for the chart</param>
+        private void AddChart(string description, ChartType aType, List<TeamStats> stats, valueTeamFetcherDelegate valueFetcher)
         {
             var chart = new Chart(aType , description );
             foreach (var item in stats)
@@ -90,7 +90,7 @@ namespace BB2StatsLib.Views
                     // for a team, that team is skipped and the rest are still counted.
                     if (item.RealGamesPlayed > 0)
                     {
-                        chart.AddItem(setter.Invoke(item));
+                        chart.AddItem(valueFetcher.Invoke(item));
                     }
                 }
                 catch

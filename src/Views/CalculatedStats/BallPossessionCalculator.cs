@@ -53,13 +53,13 @@ namespace BB2StatsLib.Views.CalculatedStats
                             if (endTurnAction.IsBallHeld)
                             {
                                 wasHeldCount++;
-                                int uniProgPlayerId = 0;
+                                int ballHolderId = 0;
 
                                 // If no move ended on the ball's square, the turn counts as not
                                 // held by the own team.
-                                if (posToPlayerIdMap.TryGetValue("" + endTurnAction.BallPosition.X + "," + endTurnAction.BallPosition.Y, out uniProgPlayerId))
+                                if (posToPlayerIdMap.TryGetValue("" + endTurnAction.BallPosition.X + "," + endTurnAction.BallPosition.Y, out ballHolderId))
                                 {
-                                    if (ownTeam.FindUniquePlayer(uniProgPlayerId) != null)
+                                    if (ownTeam.FindUniquePlayer(ballHolderId) != null)
                                     {
                                         turnsHeld += 1;
                                         return;

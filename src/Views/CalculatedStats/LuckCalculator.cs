@@ -343,7 +343,7 @@ namespace BB2StatsLib.Views.CalculatedStats
 
 					AddRoll((ReplayItemType)item.AID, chance, hadFollowup);
 
-					bool hasBrA = false;
+					bool hasBothDownSkill = false;
 					bool poorBlock = false;
 
 					if (ownPlayer.Skills != null)
@@ -351,13 +351,13 @@ namespace BB2StatsLib.Views.CalculatedStats
 						foreach (string skill in ownPlayer.Skills)
 						{
 							if (skill == SkillEnum.Block.ToString() || skill == SkillEnum.Wrestle.ToString() || skill == SkillEnum.Juggernaut.ToString())
-								hasBrA = true;
+								hasBothDownSkill = true;
 						}
 					}
 
 					// The chosen die: a Skull, or Both Down without Block, Wrestle or Juggernaut, counts
 					// as a poor block.
-					if (action.Dice == 1 && !hasBrA)
+					if (action.Dice == 1 && !hasBothDownSkill)
 					{
 						poorBlock = true;
 					}

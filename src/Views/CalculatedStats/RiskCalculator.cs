@@ -21,13 +21,13 @@ namespace BB2StatsLib.Views.CalculatedStats
 		{
 			get
 			{
-				double news = 1;
+				double product = 1;
 				foreach (RiskItem item in SuccessChain)
 				{
-					news = news * item.SuccessChance;
+					product = product * item.SuccessChance;
 				}
 
-				return news;
+				return product;
 			}
 		}
 

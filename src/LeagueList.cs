@@ -13,8 +13,7 @@ namespace BB2StatsLib
         {
             this.Leagues = new List<LeagueOverview>();
             // The date defaults to "0001-01-01" until a caller sets it.
-            DateTime dtd = DateTime.MinValue;
-            this.Date = dtd.ToString("yyyy-MM-dd");
+            this.Date = DateTime.MinValue.ToString("yyyy-MM-dd");
         }
     }
 }

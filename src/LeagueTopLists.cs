@@ -35,9 +35,7 @@ namespace BB2StatsLib
                     sortByPlayers.Add(new Tuple<TeamStats, PlayerStats>(team, psiter));
                 }
             }
-            LeagueTopLists ltl = new LeagueTopLists()
-            {
-            };
+            LeagueTopLists ltl = new LeagueTopLists();
             ltl.AddList("Top 10 Blockers", "Blocks", sortByPlayers, ((stat) => stat.Item2.Blocks));
             ltl.AddList("Top 10 Victims", "Blocks against", sortByPlayers, ((stat) => stat.Item2.BlocksAgainst));
             // Score is blocks received minus those that caused a break. For example, 12 blocks

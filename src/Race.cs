@@ -45,8 +45,7 @@ namespace BB2StatsLib
                 return "Unknown_" + iId;
             }
 
-            RaceEnum race = (RaceEnum)iId; 
-            return race.ToString();
+            return ((RaceEnum)iId).ToString();
         }
     }
 }

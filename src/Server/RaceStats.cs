@@ -22,7 +22,7 @@ namespace BB2StatsLib.Server {
         if (!type.Equals(RaceEnum.Extra.ToString()))
           if (!type.Equals(RaceEnum.Common.ToString()))
             if (!type.Equals(RaceEnum.StarPlayer.ToString()))
-              Results.Add(new RaceStatsGameResult(type.ToString()));
+              Results.Add(new RaceStatsGameResult(type));
       }
     }
 

@@ -30,7 +30,7 @@ namespace BB2StatsLib.Server {
         if (!type.Equals(RaceEnum.Extra.ToString()))
           if (!type.Equals(RaceEnum.Common.ToString()))
             if (!type.Equals(RaceEnum.StarPlayer.ToString()))
-              RaceStats.Add(new RaceStats(type.ToString(), 0, 10000));
+              RaceStats.Add(new RaceStats(type, 0, 10000));
       }
     }
 

@@ -122,7 +122,7 @@ namespace BB2StatsLib
             this.Teams = new List<LeagueTeamStats>();
             this.Matches = new List<LeagueGameOverview>();
 
-            //context: ordering to make the order in which the games are added more correct
+            // Ordering to make the order in which the games are added more correct
             games.Sort(delegate (GameStats a, GameStats b)
             {
                 return (a.Date + "," + a.Time).CompareTo(b.Date + "," +b.Time);

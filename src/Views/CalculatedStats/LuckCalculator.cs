@@ -357,11 +357,11 @@ namespace BB2StatsLib.Views.CalculatedStats
 
 					// The chosen die: a Skull, or Both Down without Block, Wrestle or Juggernaut, counts
 					// as a poor block.
-					if (action.Dice == 1 && !hasBothDownSkill)
+					if (action.Dice == (int)BlockDice.BothDown && !hasBothDownSkill)
 					{
 						poorBlock = true;
 					}
-					if (action.Dice == 0)
+					if (action.Dice == (int)BlockDice.Skull)
 						poorBlock = true;
 
 					// Good, neutral and bad block tallies are only kept by the Bashing calculator.

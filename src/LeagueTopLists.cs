@@ -83,7 +83,7 @@ namespace BB2StatsLib
 
         private void AddList(string description, string scoreName, List<Tuple<TeamStats, PlayerStats>> stats, valueFetcherDelegate valueFetcher)
         {
-            TopList upl = new TopList()
+            TopList topList = new TopList()
             {
                 ScoreName = scoreName,
                 TopListName = description
@@ -96,16 +96,16 @@ namespace BB2StatsLib
             for (int i = 0; i < 10 && i < stats.Count; i++)
             {
                 var item = stats[i];
-                upl.AddPlayer(item.Item1.TeamName, item.Item1.TeamId, item.Item2.Name, item.Item2.PlayerType, item.Item2.PlayerId, valueFetcher(item));
+                topList.AddPlayer(item.Item1.TeamName, item.Item1.TeamId, item.Item2.Name, item.Item2.PlayerType, item.Item2.PlayerId, valueFetcher(item));
             }
-            this.TopLists.Add(upl);
+            this.TopLists.Add(topList);
         }
 
         private delegate int valueTeamFetcherDelegate(TeamStats stats);
 
         private void AddList(string description, string scoreName, List<TeamStats> stats, valueTeamFetcherDelegate valueFetcher)
         {
-            TopList upl = new TopList()
+            TopList topList = new TopList()
             {
                 ScoreName = scoreName,
                 TopListName = description
@@ -117,9 +117,9 @@ namespace BB2StatsLib
                 var item = stats[i];
                 // Team lists reuse the player entry shape, with an empty name and type and player
                 // id 0.
-                upl.AddPlayer(item.TeamName, item.TeamId, "", "", 0, valueFetcher(item));
+                topList.AddPlayer(item.TeamName, item.TeamId, "", "", 0, valueFetcher(item));
             }
-            this.TopLists.Add(upl);
+            this.TopLists.Add(topList);
         }
     }
 }
